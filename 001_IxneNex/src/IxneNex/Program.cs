@@ -13,7 +13,6 @@ using DevExpress.Utils;
 using ObroVik.AddIns;
 using System.Runtime.InteropServices;
 using ObroVik.AddIns.Templates;
-using Microsoft.WindowsAPICodePack.Shell;
 using Microsoft.WindowsAPICodePack.Taskbar;
 using System.Diagnostics;
 
@@ -350,6 +349,8 @@ namespace IxneNex
                               DownloaderOperation = Downloader_Operation.DOWNLOAD_INSTALL,
                               downloadFileUrl = str_URL2Download,
                               destinationFile = destinationFile,
+                              destinationPrerequisiteExeFile = Path.Combine(Updater.GetPrerequisitesSetupTempPath(product), Path.GetFileName(autoUpdateSettings.LastVersionMessage.PrerequisitesSetup.ExeUrl)),
+                              destinationPrerequisiteMsiFile = Path.Combine(Updater.GetPrerequisitesSetupTempPath(product), Path.GetFileName(autoUpdateSettings.LastVersionMessage.PrerequisitesSetup.MsiUrl)),
                               DownloadMode = (Downloader_DownloadMode)
                                              Enum.Parse(typeof(Downloader_DownloadMode), str_Download_Mode),
                               InstallMode = (Downloader_InstallMode)

@@ -1,3 +1,5 @@
+using ObroVik.AddIns.Templates;
+
 namespace IxneNex
 {
     /// <summary>
@@ -6,6 +8,19 @@ namespace IxneNex
     /// </summary>
     public class Consts
     {
+        /// <summary>
+        /// The product DrareRix works for, set by Program from its arguments; the pipe to the
+        /// add-in is named after it.
+        /// </summary>
+        public static Downloader_IxneNexProduct Product = Downloader_IxneNexProduct.xlSuite;
+
+        public static string CultureName = "en-US";
+
+        /// <summary>
+        /// Interval of the close-Excel reminder: five minutes in milliseconds.
+        /// </summary>
+        public const int CloseExcelMessageTimeOut05min = 5 * 60 * 1000;
+
         public const string DoYouWantOpenExcelEn = "Do you want to open Excel?";
         public const string DoYouWantOpenExcelDe = "Do you want to open Excel?";
         public const string DoYouWantOpenExcelNl = "Do you want to open Excel?";

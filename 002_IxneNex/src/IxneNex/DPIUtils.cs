@@ -3,6 +3,11 @@ namespace IxneNex
 	public static class DPIUtils
 	{
 		/// <summary>
+		/// The skin the window's controls are designed with.
+		/// </summary>
+		public const string SkinName = "Blue_buttons";
+
+		/// <summary>
 		/// A value of 0 means the DPI has not been measured yet.
 		/// </summary>
 		static float dpi = 0;

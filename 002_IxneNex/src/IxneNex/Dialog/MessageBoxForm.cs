@@ -503,153 +503,7 @@ namespace IxneNex.Dialog
             MessageBoxForm frm = new MessageBoxForm(closeButton);
             if (null != frm)
             {
-                StringFormat drawFormat = new StringFormat();
-                drawFormat.Alignment = StringAlignment.Near;
-                drawFormat.LineAlignment = StringAlignment.Center;
-                drawFormat.Trimming = StringTrimming.Word;
-
-                // CreateGraphics forces the window handle to be created, and CreateParams is read
-                // at that point. Any close-button setting must already be in place before this
-                // call.
-                var g = frm.CreateGraphics();
-                // Wraps the text at the label's width, so the height covers every wrapped line.
-                var sizef = g.MeasureString(text, frm.labelText.Font, frm.labelText.Width, drawFormat);
-                drawFormat.Dispose(); drawFormat = null;
-                g.Dispose(); g = null;
-
-                // Text height plus four times the panel's top margin plus one pixel. At 96 DPI Top
-                // is 12, so 30 px of measured text gives 30 + 1 + 48 = 79. Because the margin
-                // scales with DPI, the room grows with it.
-                int requiredHeight = Convert.ToInt32(sizef.Height) + 1 + frm.panelImageAndText.Top * 4; // dpi 1.0 = 35, dpi 2.0 65 - let it be 4 times top for Win10, also add one additional pixel
-                // panelButtons is docked to the bottom of the client area, so this difference is
-                // the height of the title bar and borders. It is added back so that the client
-                // area holds the text and the button strip.
-                int delta = frm.Height - frm.panelButtons.Bottom;
-                frm.Height = requiredHeight + frm.panelButtons.Height + delta;
-
-                // An empty or null name hides the checkbox. Otherwise the checkbox starts from the
-                // caller's value, and that value is written back through the ref parameter after
-                // the form closes.
-                if (string.IsNullOrEmpty(checkBoxName))
-                    frm.checkBox.Visible = false;
-                else
-                {
-                    frm.checkBox.Text = checkBoxName;
-                    frm.checkBox.Visible = true;
-                    frm.checkBox.Checked = checkedValue;
-                }
-
-                frm.Text = caption;
-                frm.labelText.Text = text;
-                switch (icon)
-                {
-                    case MessageBoxIcon.Hand:
-                        frm.pictureBoxImage.Image = SystemIcons.Error.ToBitmap();
-                        break;
-                    case MessageBoxIcon.Question:
-                        frm.pictureBoxImage.Image = SystemIcons.Question.ToBitmap();
-                        break;
-                    case MessageBoxIcon.Exclamation:
-                        frm.pictureBoxImage.Image = SystemIcons.Warning.ToBitmap();
-                        break;
-                    case MessageBoxIcon.Asterisk:
-                        frm.pictureBoxImage.Image = SystemIcons.Information.ToBitmap();
-                        break;
-                    // Any other icon, including None, hides the picture box, and the table's
-                    // AutoSize column gives the text the space.
-                    default:
-                        frm.pictureBoxImage.Visible = false;
-                        break;
-                }
-
-                if (buttons == MessageBoxButtons.YesNo)
-                {
-                    frm.buttonOK.Text = getLocalizedButtonOK();
-                    frm.buttonCancel.Text = getLocalizedButtonCancel();
-                    frm.buttonOK.DialogResult = DialogResult.Yes;
-                    frm.buttonCancel.DialogResult = DialogResult.No;
-                    if (useRedButton)
-                        frm.buttonOK.Style = ButtonStyles.IxneNex;
-                    frm.buttonOK.TabIndex = 0;
-                }
-                else if (buttons == MessageBoxButtons.OKCancel)
-                {
-                    frm.buttonOK.Text = getLocalizedButtonOK();
-                    frm.buttonCancel.Text = getLocalizedButtonCancel();
-                    // Callers of OKCancel receive Yes or No, not OK or Cancel.
-                    frm.buttonCancel.DialogResult = DialogResult.No;
-                    frm.buttonOK.DialogResult = DialogResult.Yes;
-                    if (useRedButton)
-                        frm.buttonOK.Style = ButtonStyles.IxneNex;
-                    frm.buttonOK.TabIndex = 0;
-                }
-                else if (buttons == MessageBoxButtons.OK)
-                {
-                    frm.buttonOK.Text = "OK";
-                    frm.buttonCancel.Visible = false;
-                    // With a single button, OK takes Cancel's right-hand slot. It also becomes the
-                    // CancelButton, so Esc and Enter both return Yes.
-                    frm.buttonOK.DialogResult = DialogResult.Yes;
-                    frm.buttonOK.Location = frm.buttonCancel.Location;
-                    frm.CancelButton = frm.buttonOK;
-                    if (useRedButton)
-                        frm.buttonOK.Style = ButtonStyles.IxneNex;
-                    frm.buttonOK.TabIndex = 0;
-                }
-                else if (buttons == MessageBoxButtons.YesNoCancel)
-                {
-                    // The form is widened first. The buttons are anchored Top|Right, so Cancel has
-                    // already moved by the time its Left is used below to place the other two
-                    // buttons.
-                    frm.Width = DPIUtils.GetSizeFromDpiInt(440);
-                    // buttonNames must not be null here, because Count() throws on null. When
-                    // fewer than three names are given, the remaining captions are left empty.
-                    // Order is button3, OK, Cancel, laid out from left to right.
-                    frm.button3.Text = buttonNames.Count() >= 1 ? buttonNames[0] : string.Empty;
-                    frm.button3.Visible = true;
-                    frm.buttonOK.Text = buttonNames.Count() >= 2 ? buttonNames[1] : string.Empty;
-                    frm.buttonCancel.Text = buttonNames.Count() >= 3 ? buttonNames[2] : string.Empty;
-
-                    // The caption width plus padding, but never narrower than the designed width.
-                    // For example, a 100 px caption gives 124 px, and OK.Left then becomes
-                    // Cancel.Left - 4 - 124 at 96 DPI.
-                    int width = TextRenderer.MeasureText(frm.buttonOK.Text, frm.buttonOK.Font).Width + DPIUtils.GetSizeFromDpiInt(24); // Padding
-                    if (width < frm.buttonOK.Width) width = frm.buttonOK.Width;
-                    // The design-time gap between buttons is kept: 264 - 260 = 4 before scaling.
-                    int space = frm.buttonCancel.Left - frm.buttonOK.Right;
-                    frm.buttonOK.Size = new Size(width, frm.buttonOK.Height);
-                    frm.buttonOK.Left = frm.buttonCancel.Left - space - frm.buttonOK.Width;
-
-                    int width2 = TextRenderer.MeasureText(frm.button3.Text, frm.button3.Font).Width + DPIUtils.GetSizeFromDpiInt(24); // Padding
-                    if (width2 < frm.button3.Width) width2 = frm.button3.Width;
-                    frm.button3.Size = new Size(width2, frm.button3.Height);
-                    // Placed after buttonOK has been resized, so it sits left of OK's final
-                    // position.
-                    frm.button3.Left = frm.buttonOK.Left - space - frm.button3.Width;
-
-                    // In this mode the leftmost button returns Yes, the middle one No and the
-                    // rightmost one Cancel.
-                    frm.button3.DialogResult = DialogResult.Yes;
-                    frm.buttonOK.DialogResult = DialogResult.No;
-                    frm.buttonCancel.DialogResult = DialogResult.Cancel;
-                    
-                    if (useRedButton)
-                        frm.button3.Style = ButtonStyles.IxneNex;
-
-                    frm.button3.TabIndex = 0;
-                }
-
-                if (string.IsNullOrEmpty(helpLink) == false)
-                {
-                    frm.HelpLink = helpLink;
-                    // WinForms shows the help button only while MinimizeBox and MaximizeBox are
-                    // both false, as InitializeComponent sets them.
-                    frm.HelpButton = true;
-                    frm.HelpButtonClicked += new CancelEventHandler(frm.onHelpButtonClicked);
-                    // KeyPreview is true, so F1 and F2 reach the form before the focused button.
-                    // These keys are handled only when a help link was given.
-                    frm.KeyDown += new KeyEventHandler(frm.onKeyDown);
-                }
+                Prepare(frm, text, caption, buttons, icon, useRedButton, checkBoxName, checkedValue, buttonNames, helpLink);
 
                 // The form is modeless here, so the method returns DialogResult.None straight away
                 // and the form is not disposed in this method.
@@ -675,6 +529,184 @@ namespace IxneNex.Dialog
             checkedValue = frm.checkBox.Checked;
 
             return result;
+        }
+
+        /// <summary>
+        /// Sets the form up for Show and adxMessageBoxForm.GetMessage: its size for the text, the
+        /// checkbox, caption, icon, the buttons' captions and results, and the help link.
+        /// </summary>
+        protected static void Prepare(
+            MessageBoxForm frm,
+            string text,
+            string caption,
+            MessageBoxButtons buttons,
+            MessageBoxIcon icon,
+            bool useRedButton,
+            string checkBoxName, bool checkedValue,
+            string[] buttonNames,
+            string helpLink)
+        {
+            StringFormat drawFormat = new StringFormat();
+            drawFormat.Alignment = StringAlignment.Near;
+            drawFormat.LineAlignment = StringAlignment.Center;
+            drawFormat.Trimming = StringTrimming.Word;
+
+            // CreateGraphics forces the window handle to be created, and CreateParams is read
+            // at that point. Any close-button setting must already be in place before this
+            // call.
+            var g = frm.CreateGraphics();
+            // Wraps the text at the label's width, so the height covers every wrapped line.
+            var sizef = g.MeasureString(text, frm.labelText.Font, frm.labelText.Width, drawFormat);
+            drawFormat.Dispose(); drawFormat = null;
+            g.Dispose(); g = null;
+
+            // Text height plus four times the panel's top margin plus one pixel. At 96 DPI Top
+            // is 12, so 30 px of measured text gives 30 + 1 + 48 = 79. Because the margin
+            // scales with DPI, the room grows with it.
+            int requiredHeight = Convert.ToInt32(sizef.Height) + 1 + frm.panelImageAndText.Top * 4; // dpi 1.0 = 35, dpi 2.0 65 - let it be 4 times top for Win10, also add one additional pixel
+            // panelButtons is docked to the bottom of the client area, so this difference is
+            // the height of the title bar and borders. It is added back so that the client
+            // area holds the text and the button strip.
+            int delta = frm.Height - frm.panelButtons.Bottom;
+            frm.Height = requiredHeight + frm.panelButtons.Height + delta;
+
+            // An empty or null name hides the checkbox. Otherwise the checkbox starts from the
+            // caller's value, and that value is written back through the ref parameter after
+            // the form closes.
+            if (string.IsNullOrEmpty(checkBoxName))
+                frm.checkBox.Visible = false;
+            else
+            {
+                frm.checkBox.Text = checkBoxName;
+                frm.checkBox.Visible = true;
+                frm.checkBox.Checked = checkedValue;
+            }
+
+            frm.Text = caption;
+            frm.labelText.Text = text;
+            switch (icon)
+            {
+                case MessageBoxIcon.Hand:
+                    frm.pictureBoxImage.Image = SystemIcons.Error.ToBitmap();
+                    break;
+                case MessageBoxIcon.Question:
+                    frm.pictureBoxImage.Image = SystemIcons.Question.ToBitmap();
+                    break;
+                case MessageBoxIcon.Exclamation:
+                    frm.pictureBoxImage.Image = SystemIcons.Warning.ToBitmap();
+                    break;
+                case MessageBoxIcon.Asterisk:
+                    frm.pictureBoxImage.Image = SystemIcons.Information.ToBitmap();
+                    break;
+                // Any other icon, including None, hides the picture box, and the table's
+                // AutoSize column gives the text the space.
+                default:
+                    frm.pictureBoxImage.Visible = false;
+                    break;
+            }
+
+            if (buttons == MessageBoxButtons.YesNo)
+            {
+                frm.buttonOK.Text = getLocalizedButtonOK();
+                frm.buttonCancel.Text = getLocalizedButtonCancel();
+                frm.buttonOK.DialogResult = DialogResult.Yes;
+                frm.buttonCancel.DialogResult = DialogResult.No;
+                if (useRedButton)
+                    frm.buttonOK.Style = ButtonStyles.IxneNex;
+                frm.buttonOK.TabIndex = 0;
+            }
+            else if (buttons == MessageBoxButtons.OKCancel)
+            {
+                frm.buttonOK.Text = getLocalizedButtonOK();
+                frm.buttonCancel.Text = getLocalizedButtonCancel();
+                // Callers of OKCancel receive Yes or No, not OK or Cancel.
+                frm.buttonCancel.DialogResult = DialogResult.No;
+                frm.buttonOK.DialogResult = DialogResult.Yes;
+                if (useRedButton)
+                    frm.buttonOK.Style = ButtonStyles.IxneNex;
+                frm.buttonOK.TabIndex = 0;
+            }
+            else if (buttons == MessageBoxButtons.OK)
+            {
+                frm.buttonOK.Text = "OK";
+                frm.buttonCancel.Visible = false;
+                // With a single button, OK takes Cancel's right-hand slot. It also becomes the
+                // CancelButton, so Esc and Enter both return Yes.
+                frm.buttonOK.DialogResult = DialogResult.Yes;
+                frm.buttonOK.Location = frm.buttonCancel.Location;
+                frm.CancelButton = frm.buttonOK;
+                if (useRedButton)
+                    frm.buttonOK.Style = ButtonStyles.IxneNex;
+                frm.buttonOK.TabIndex = 0;
+            }
+            else if (buttons == MessageBoxButtons.YesNoCancel)
+            {
+                // The form is widened first. The buttons are anchored Top|Right, so Cancel has
+                // already moved by the time its Left is used below to place the other two
+                // buttons.
+                frm.Width = DPIUtils.GetSizeFromDpiInt(440);
+                // buttonNames must not be null here, because Count() throws on null. When
+                // fewer than three names are given, the remaining captions are left empty.
+                // Order is button3, OK, Cancel, laid out from left to right.
+                frm.button3.Text = buttonNames.Count() >= 1 ? buttonNames[0] : string.Empty;
+                frm.button3.Visible = true;
+                frm.buttonOK.Text = buttonNames.Count() >= 2 ? buttonNames[1] : string.Empty;
+                frm.buttonCancel.Text = buttonNames.Count() >= 3 ? buttonNames[2] : string.Empty;
+
+                // The caption width plus padding, but never narrower than the designed width.
+                // For example, a 100 px caption gives 124 px, and OK.Left then becomes
+                // Cancel.Left - 4 - 124 at 96 DPI.
+                int width = TextRenderer.MeasureText(frm.buttonOK.Text, frm.buttonOK.Font).Width + DPIUtils.GetSizeFromDpiInt(24); // Padding
+                if (width < frm.buttonOK.Width) width = frm.buttonOK.Width;
+                // The design-time gap between buttons is kept: 264 - 260 = 4 before scaling.
+                int space = frm.buttonCancel.Left - frm.buttonOK.Right;
+                frm.buttonOK.Size = new Size(width, frm.buttonOK.Height);
+                frm.buttonOK.Left = frm.buttonCancel.Left - space - frm.buttonOK.Width;
+
+                int width2 = TextRenderer.MeasureText(frm.button3.Text, frm.button3.Font).Width + DPIUtils.GetSizeFromDpiInt(24); // Padding
+                if (width2 < frm.button3.Width) width2 = frm.button3.Width;
+                frm.button3.Size = new Size(width2, frm.button3.Height);
+                // Placed after buttonOK has been resized, so it sits left of OK's final
+                // position.
+                frm.button3.Left = frm.buttonOK.Left - space - frm.button3.Width;
+
+                // In this mode the leftmost button returns Yes, the middle one No and the
+                // rightmost one Cancel.
+                frm.button3.DialogResult = DialogResult.Yes;
+                frm.buttonOK.DialogResult = DialogResult.No;
+                frm.buttonCancel.DialogResult = DialogResult.Cancel;
+                
+                if (useRedButton)
+                    frm.button3.Style = ButtonStyles.IxneNex;
+
+                frm.button3.TabIndex = 0;
+            }
+
+            if (string.IsNullOrEmpty(helpLink) == false)
+            {
+                frm.HelpLink = helpLink;
+                // WinForms shows the help button only while MinimizeBox and MaximizeBox are
+                // both false, as InitializeComponent sets them.
+                frm.HelpButton = true;
+                frm.HelpButtonClicked += new CancelEventHandler(frm.onHelpButtonClicked);
+                // KeyPreview is true, so F1 and F2 reach the form before the focused button.
+                // These keys are handled only when a help link was given.
+                frm.KeyDown += new KeyEventHandler(frm.onKeyDown);
+            }
+        }
+
+        /// <summary>
+        /// Makes the n-th button from the left, as MessageBoxDefaultButton counts them, the one
+        /// that Enter presses and that has the focus.
+        /// </summary>
+        protected void SetDefaultButton(MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton)
+        {
+            CustomButton[] order = buttons == MessageBoxButtons.YesNoCancel ? new[] { button3, buttonOK, buttonCancel }
+                : buttons == MessageBoxButtons.OK ? new[] { buttonOK }
+                : new[] { buttonOK, buttonCancel };
+            CustomButton button = order[Math.Min((int)defaultButton >> 8, order.Length - 1)];
+            AcceptButton = button;
+            ActiveControl = button;
         }
 
         private delegate DialogResult ShowActionHandler(

@@ -2,7 +2,6 @@ using System.Drawing.Drawing2D;
 using System.Resources;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using DrareRix;
 
 namespace IxneNex.Dialog.CustomControls
 {

@@ -1,7 +1,6 @@
 using System.Resources;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using DrareRix;
 
 namespace IxneNex.Dialog.CustomControls
 {
