@@ -19,7 +19,7 @@ namespace IxneNex
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AutoUpdateForm));
-            this.tabControl = new System.Windows.Forms.TabControl();
+            this.tabControl = new IxneNex.TablessControl();
             this.tabNewVersionAvailable = new System.Windows.Forms.TabPage();
             this.panNewVersionAvailable = new DevExpress.XtraEditors.PanelControl();
             this.panelTop = new DevExpress.XtraEditors.PanelControl();
@@ -845,7 +845,7 @@ namespace IxneNex
 
         #endregion
 
-        private System.Windows.Forms.TabControl tabControl;
+        private IxneNex.TablessControl tabControl;
         private System.Windows.Forms.TabPage tabProgress;
         private System.Windows.Forms.TabPage tabComplete;
         private System.Windows.Forms.Panel panelCompleteText;

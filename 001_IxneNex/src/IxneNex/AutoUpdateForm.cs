@@ -321,7 +321,7 @@ namespace IxneNex
             this.notifyIcon.BalloonTipTitle = LocalizationUtils.GetFormCaption(this.UpdateState.IxneNexProduct);
             this.notifyIcon.BalloonTipText = tipUpdateDownloading;
 
-            this.notifyIcon.Text = tipUpdateDownloading;
+            this.notifyIcon.Text = NotifyIconText(tipUpdateDownloading);
             this.notifyIcon.Visible = true;
             this.notifyIcon.ShowBalloonTip(10000);
         }
@@ -332,7 +332,7 @@ namespace IxneNex
             this.notifyIcon.BalloonTipTitle = LocalizationUtils.GetFormCaption(this.UpdateState.IxneNexProduct);
             this.notifyIcon.BalloonTipText = LocalizationUtils.GetPrerequisitesInstalledTipText(this.UpdateState.IxneNexProduct);
 
-            this.notifyIcon.Text = LocalizationUtils.GetPrerequisitesInstalledText(this.UpdateState.IxneNexProduct);
+            this.notifyIcon.Text = NotifyIconText(LocalizationUtils.GetPrerequisitesInstalledText(this.UpdateState.IxneNexProduct));
             this.notifyIcon.Visible = true;
             if (showBallon)
             {
@@ -346,7 +346,7 @@ namespace IxneNex
             this.notifyIcon.BalloonTipTitle = LocalizationUtils.GetFormCaption(this.UpdateState.IxneNexProduct);
             this.notifyIcon.BalloonTipText = this.UpdateState.NewVersionAvailablePlainLinkMessage;
 
-            this.notifyIcon.Text = this.UpdateState.NewVersionAvailablePlainLinkMessage;
+            this.notifyIcon.Text = NotifyIconText(this.UpdateState.NewVersionAvailablePlainLinkMessage);
             this.notifyIcon.Visible = true;
             if (showBallon)
             {
@@ -367,10 +367,18 @@ namespace IxneNex
                 this.notifyIcon.BalloonTipTitle = LocalizationUtils.GetFormCaption(this.UpdateState.IxneNexProduct);
                 this.notifyIcon.BalloonTipText = tipCloseExcelMessage;
 
-                this.notifyIcon.Text = tipCloseExcelMessage;
+                this.notifyIcon.Text = NotifyIconText(tipCloseExcelMessage);
                 this.notifyIcon.Visible = true;
                 this.notifyIcon.ShowBalloonTip(5000);
             }
+        }
+
+        /// <summary>
+        /// A tray icon's text must stay under 64 characters, so longer texts are cut there.
+        /// </summary>
+        private static string NotifyIconText(string text)
+        {
+            return text != null && text.Length > 63 ? text.Substring(0, 63) : text;
         }
 
         private void notifyIcon_BalloonTipClicked(object sender, EventArgs e)

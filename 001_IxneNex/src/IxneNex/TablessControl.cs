@@ -30,6 +30,19 @@ namespace IxneNex
             InitializeComponent();
             
         }
+        /// <summary>
+        /// The form swaps its pages by taking them out of the control. When the page that held the
+        /// focus was the last one, the focus enters the empty control before its selection is
+        /// updated, and there is no selected page to enter yet.
+        /// </summary>
+        protected override void OnEnter(System.EventArgs e)
+        {
+            if (SelectedIndex < TabCount)
+            {
+                base.OnEnter(e);
+            }
+        }
+
         protected override void WndProc(ref Message m)
         {
             base.WndProc(ref m);
