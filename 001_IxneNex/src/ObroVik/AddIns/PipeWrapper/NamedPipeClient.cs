@@ -15,8 +15,9 @@ namespace ObroVik.AddIns.PipeWrapper
 
     /// <summary>
     /// The client end of a named pipe. Start connects on a thread of its own, waiting for the
-    /// server as long as it takes, and raises ServerMessage for each message read: on the thread
-    /// that called Start when that thread has a synchronization context (a window's thread).
+    /// server as long as it takes (and again after the server has gone), and raises ServerMessage
+    /// for each message read: on the thread that called Start when that thread has a
+    /// synchronization context (a window's thread).
     /// </summary>
     public class NamedPipeClient<TRead, TWrite>
         where TRead : class
@@ -64,10 +65,9 @@ namespace ObroVik.AddIns.PipeWrapper
         {
             try
             {
-                NamedPipeClientStream stream = null;
-                while (!stopped && stream == null)
+                while (!stopped)
                 {
-                    stream = new NamedPipeClientStream(".", pipeName, PipeDirection.InOut, PipeOptions.Asynchronous);
+                    NamedPipeClientStream stream = new NamedPipeClientStream(".", pipeName, PipeDirection.InOut, PipeOptions.Asynchronous);
                     try
                     {
                         stream.Connect(ConnectTimeout);
@@ -75,22 +75,15 @@ namespace ObroVik.AddIns.PipeWrapper
                     catch (TimeoutException)
                     {
                         stream.Dispose();
-                        stream = null;
+                        continue;
                     }
-                }
-                if (stopped)
-                {
-                    if (stream != null)
+                    connection = new NamedPipeConnection<TRead, TWrite>(stream);
+                    TRead message;
+                    while (!stopped && (message = connection.ReadMessage()) != null)
                     {
-                        stream.Dispose();
+                        OnServerMessage(message);
                     }
-                    return;
-                }
-                connection = new NamedPipeConnection<TRead, TWrite>(stream);
-                TRead message;
-                while (!stopped && (message = connection.ReadMessage()) != null)
-                {
-                    OnServerMessage(message);
+                    stream.Dispose();
                 }
             }
             catch (Exception ex)

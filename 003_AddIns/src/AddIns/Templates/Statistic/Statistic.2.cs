@@ -104,6 +104,16 @@ namespace AddIns.Templates.Statistic
         /// </summary>
         public virtual void ParseJsonStatisticInfo(string value)
         {
+            // Reads back what GetStatisticInfo writes: "Start" or "Start.Finish".
+            Start = 0;
+            Finish = 0;
+
+            var splited = value.Split(Delimiter);
+            try {
+                Start = Convert.ToInt32(splited[0]);
+                if (splited.Length > 1)
+                    Finish = Convert.ToInt32(splited[1]);
+            } catch { }
         }
 
         /// <summary>
