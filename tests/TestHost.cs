@@ -16,8 +16,8 @@ namespace Tests
     /// </summary>
     internal static class TestHost
     {
+        public static readonly string BinDir = Path.GetDirectoryName(new Uri(typeof(TestHost).Assembly.CodeBase).LocalPath);
         public static readonly string RepoRoot = FindRepoRoot();
-        public static readonly string BinDir = Path.GetDirectoryName(typeof(TestHost).Assembly.Location);
         public static readonly string DrareRixExe = Path.Combine(BinDir, "DrareRix.exe");
         public static readonly string MsiexecDir = Path.Combine(RepoRoot, "stubs", "msiexec");
         public static readonly string NativeDir = Path.Combine(RepoRoot, "out", "native");
@@ -57,10 +57,9 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs DrareRix.exe as a user would, with HOME, the proxy and the msiexec log set for it;
-        /// returns its output, or null when it was still running after the wait (it is then ended).
+        /// Starts DrareRix.exe as a user would, with HOME, the proxy and the msiexec log set for it.
         /// </summary>
-        public static string RunDrareRix(string home, string proxy, string msiexecLog, int waitMs, params string[] args)
+        public static Process StartDrareRix(string home, string proxy, string msiexecLog, params string[] args)
         {
             ProcessStartInfo startInfo = new ProcessStartInfo(DrareRixExe, string.Join(" ", args.Select(a => "\"" + a + "\"")));
             startInfo.UseShellExecute = false;
@@ -69,7 +68,16 @@ namespace Tests
             startInfo.EnvironmentVariables["http_proxy"] = proxy;
             startInfo.EnvironmentVariables["no_proxy"] = "127.0.0.1";
             startInfo.EnvironmentVariables["MSIEXEC_LOG"] = msiexecLog ?? string.Empty;
-            using (Process process = Process.Start(startInfo))
+            return Process.Start(startInfo);
+        }
+
+        /// <summary>
+        /// Runs DrareRix.exe and returns its output, or null when it was still running after the
+        /// wait (it is then ended).
+        /// </summary>
+        public static string RunDrareRix(string home, string proxy, string msiexecLog, int waitMs, params string[] args)
+        {
+            using (Process process = StartDrareRix(home, proxy, msiexecLog, args))
             {
                 var output = process.StandardOutput.ReadToEndAsync();
                 if (!process.WaitForExit(waitMs))
@@ -80,6 +88,34 @@ namespace Tests
                 }
                 return output.Result;
             }
+        }
+
+        public static bool WaitFor(Func<bool> condition, int timeoutMs)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                if (watch.ElapsedMilliseconds > timeoutMs)
+                {
+                    return false;
+                }
+                Thread.Sleep(100);
+            }
+            return true;
+        }
+
+        public static void EndExcel()
+        {
+            foreach (Process excel in Process.GetProcessesByName("EXCEL"))
+            {
+                excel.Kill();
+                excel.WaitForExit();
+            }
+        }
+
+        public static T Find<T>(Control root, string name) where T : Control
+        {
+            return (T)root.Controls.Find(name, true).Single();
         }
 
         public static string SettingsFile(string home)
@@ -151,7 +187,7 @@ namespace Tests
 
         private static string FindRepoRoot()
         {
-            string dir = Path.GetDirectoryName(typeof(TestHost).Assembly.Location);
+            string dir = BinDir;
             while (!File.Exists(Path.Combine(dir, "DrareRix.sln")))
             {
                 dir = Path.GetDirectoryName(dir);
