@@ -115,14 +115,14 @@ namespace IxneNex
             worker.WorkerSupportsCancellation = true;
             worker.DoWork += (sender, e) =>
             {
-                while (ExcelExist())
+                while (ExcelExist() && !worker.CancellationPending)
                 {
-                    if (worker.CancellationPending)
-                    {
-                        e.Cancel = true;
-                        return;
-                    }
                     Thread.Sleep(ExcelPollInterval);
+                }
+                if (worker.CancellationPending)
+                {
+                    e.Cancel = true;
+                    return;
                 }
                 updateState.MsiSuccessCompleted = RunMSI(updateState.destinationFile, updateState.InstallMode, IntPtr.Zero);
                 if (updateState.NeedOpenExcelAfterMsiInstalled)
