@@ -86,7 +86,8 @@ namespace Tests
                     process.WaitForExit();
                     return null;
                 }
-                return output.Result;
+                // Excel started again by DrareRix keeps the output open: take what came until then.
+                return output.Wait(5000) ? output.Result : string.Empty;
             }
         }
 
