@@ -255,6 +255,17 @@ namespace Tests
             Assert.Equal(new[] { "/i /tmp/a b.msi", "/i /tmp/a b.msi /passive", "/i /tmp/a b.msi /quiet", "/i /tmp/a b.msi /qb", "/x /tmp/a b.msi /quiet" }, Lines(log));
         }
 
+        /// <summary>
+        /// The product's pipe as the add-in serves it, once the window has connected to it.
+        /// </summary>
+        private static NamedPipeServerStream NewAddinPipe()
+        {
+            NamedPipeServerStream addin = new NamedPipeServerStream("xlSuite", PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
+            Task connected = addin.WaitForConnectionAsync();
+            Assert.True(TestHost.PumpUntil(() => connected.IsCompleted));
+            return addin;
+        }
+
         [Fact]
         public void J7_TheAddinIsAnsweredAndCloseDownloaderClosesTheOffer()
         {
@@ -264,10 +275,8 @@ namespace Tests
             {
                 UpdateState state = OfferState(server);
                 AutoUpdateForm form = ShowOffer(state);
-                using (NamedPipeServerStream addin = new NamedPipeServerStream("xlSuite", PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous))
+                using (NamedPipeServerStream addin = NewAddinPipe())
                 {
-                    Task connected = addin.WaitForConnectionAsync();
-                    Assert.True(TestHost.PumpUntil(() => connected.IsCompleted));
                     var pipe = new PipeStreamWrapper<AutoUpdatePipeMessage, AutoUpdatePipeMessage>(addin);
 
                     pipe.WriteObject(new AutoUpdatePipeMessage { Command = AutoUpdatePipeCommand.AutoUpdateConnectionApproval });
@@ -297,10 +306,8 @@ namespace Tests
                 UpdateState state = OfferState(server);
                 AutoUpdateForm form = ShowOffer(state);
                 form.ShowProgressTab();
-                using (NamedPipeServerStream addin = new NamedPipeServerStream("xlSuite", PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous))
+                using (NamedPipeServerStream addin = NewAddinPipe())
                 {
-                    Task connected = addin.WaitForConnectionAsync();
-                    Assert.True(TestHost.PumpUntil(() => connected.IsCompleted));
                     var pipe = new PipeStreamWrapper<AutoUpdatePipeMessage, AutoUpdatePipeMessage>(addin);
 
                     pipe.WriteObject(new AutoUpdatePipeMessage { Command = AutoUpdatePipeCommand.CloseDownloader });

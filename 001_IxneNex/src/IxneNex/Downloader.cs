@@ -39,26 +39,14 @@ namespace IxneNex
         public static bool RunPrerequisiteSetup(string exePath)
         {
             Trace.WriteLine("@@@ RunPrerequisiteSetup " + exePath);
-            try
-            {
-                using (Process process = Process.Start(exePath))
-                {
-                    process.WaitForExit();
-                    return process.ExitCode == 0;
-                }
-            }
-            catch (Exception ex)
-            {
-                Trace.WriteLine("@@@ RunPrerequisiteSetup error: " + ex.Message);
-                return false;
-            }
+            return RunAndWait(new ProcessStartInfo(exePath));
         }
 
         /// <summary>
         /// The msiexec command line for the file and mode: /x for Uninstall, /i otherwise, and
         /// the user-interface switch of the mode.
         /// </summary>
-        public static string GetMsiArguments(string msiPath, Downloader_InstallMode installMode)
+        private static string GetMsiArguments(string msiPath, Downloader_InstallMode installMode)
         {
             string action = installMode == Downloader_InstallMode.Uninstall ? "/x" : "/i";
             string ui;
@@ -87,10 +75,13 @@ namespace IxneNex
         public static bool RunMSI(string msiPath, Downloader_InstallMode installMode, IntPtr ownerHandle)
         {
             Trace.WriteLine("@@@ RunMSI " + msiPath + " " + installMode);
+            return RunAndWait(new ProcessStartInfo("msiexec.exe", GetMsiArguments(msiPath, installMode)) { UseShellExecute = false });
+        }
+
+        private static bool RunAndWait(ProcessStartInfo startInfo)
+        {
             try
             {
-                ProcessStartInfo startInfo = new ProcessStartInfo("msiexec.exe", GetMsiArguments(msiPath, installMode));
-                startInfo.UseShellExecute = false;
                 using (Process process = Process.Start(startInfo))
                 {
                     process.WaitForExit();
@@ -99,7 +90,7 @@ namespace IxneNex
             }
             catch (Exception ex)
             {
-                Trace.WriteLine("@@@ RunMSI error: " + ex.Message);
+                Trace.WriteLine("@@@ " + startInfo.FileName + " error: " + ex.Message);
                 return false;
             }
         }
