@@ -111,7 +111,7 @@ namespace DevExpress.XtraEditors
             {
                 if (HyperlinkClick != null)
                 {
-                    HyperlinkClick(this, new HyperlinkClickEventArgs { Link = (string)e.Link.LinkData, Text = Text.Substring(e.Link.Start, e.Link.Length) });
+                    HyperlinkClick(this, new HyperlinkClickEventArgs { Link = (string)e.Link.LinkData });
                 }
             };
         }

@@ -20,11 +20,6 @@ namespace ObroVik.AddIns.PipeWrapper
             wrapper = new PipeStreamWrapper<TRead, TWrite>(stream);
         }
 
-        public bool IsConnected
-        {
-            get { return wrapper.IsConnected; }
-        }
-
         public void PushMessage(TWrite message)
         {
             wrapper.WriteObject(message);

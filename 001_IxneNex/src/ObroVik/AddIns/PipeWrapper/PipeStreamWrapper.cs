@@ -20,11 +20,6 @@ namespace ObroVik.AddIns.PipeWrapper
             this.stream = stream;
         }
 
-        public bool IsConnected
-        {
-            get { return stream.IsConnected; }
-        }
-
         /// <summary>
         /// Blocks until an object arrives; null when the other side has closed the pipe.
         /// </summary>
