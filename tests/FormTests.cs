@@ -9,6 +9,8 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using IxneNex;
 using IxneNex.Dialog;
+using IxneNex.Dialog.CustomControls;
+using ObroVik.AddIns.Common;
 using ObroVik.AddIns.PipeWrapper;
 using ObroVik.AddIns.Templates;
 using ObroVik.AddIns.Templates.AutoUpdate;
@@ -242,6 +244,47 @@ namespace Tests
             }
         }
 
+        private class DirectWorker : AbortableBackgroundWorker
+        {
+            public void DoWorkHere()
+            {
+                OnDoWork(new System.ComponentModel.DoWorkEventArgs(null));
+            }
+        }
+
+        [Fact]
+        public void AbortAfterTheWorkIsDoneLeavesItsThreadAlone()
+        {
+            DirectWorker worker = new DirectWorker();
+            bool aborted = false;
+            bool release = false;
+            System.Threading.Thread thread = new System.Threading.Thread(() =>
+            {
+                worker.DoWorkHere();
+                try
+                {
+                    // The thread goes on with other work, as a pool thread does.
+                    while (!System.Threading.Volatile.Read(ref release))
+                    {
+                    }
+                }
+                catch (System.Threading.ThreadAbortException)
+                {
+                    aborted = true;
+                    System.Threading.Thread.ResetAbort();
+                }
+            });
+            thread.Start();
+            System.Threading.Thread.Sleep(500);
+
+            worker.Abort();
+            System.Threading.Thread.Sleep(500);
+            System.Threading.Volatile.Write(ref release, true);
+            thread.Join();
+
+            Assert.False(aborted);
+        }
+
         [Fact]
         public void RunMsiPassesTheSwitchesOfEachInstallMode()
         {
@@ -368,6 +411,33 @@ namespace Tests
             {
                 Assert.Equal(DialogResult.Yes, Answer(() => MessageBoxForm.Show("Continue?", "Updater", MessageBoxButtons.YesNo, MessageBoxForm.CloseButtonVisibility.Visible), "OK"));
                 Assert.Equal(DialogResult.No, Answer(() => MessageBoxForm.Show("Continue?", "Updater", MessageBoxButtons.YesNo, MessageBoxForm.CloseButtonVisibility.Visible), "Cancel"));
+            });
+        }
+
+        private class HoverButton : CustomButton
+        {
+            public void Hover()
+            {
+                OnMouseEnter(EventArgs.Empty);
+            }
+        }
+
+        [Fact]
+        public void AHoveredButtonWithoutAHighlightImageKeepsItsImage()
+        {
+            TestHost.OnUiThread(() =>
+            {
+                Bitmap image = new Bitmap(10, 10);
+                using (Graphics g = Graphics.FromImage(image))
+                {
+                    g.Clear(Color.Blue);
+                }
+                HoverButton button = new HoverButton { Style = ButtonStyles.Red, ResizeForDPI = false, Image = image, Size = new Size(40, 40) };
+                button.Hover();
+                Bitmap drawn = new Bitmap(40, 40);
+                button.DrawToBitmap(drawn, new Rectangle(0, 0, 40, 40));
+
+                Assert.Equal(Color.Blue.ToArgb(), drawn.GetPixel(20, 20).ToArgb());
             });
         }
 

@@ -54,6 +54,7 @@ namespace Tests
             templates.FillTemplates();
             Message template = templates.GetMessageByAddinCode("xl-suite");
             Assert.Equal("Ultimate Suite {0} is now available.", template.UserLinkMessage);
+            Assert.Contains("addin=xl-suite&", template.UpdateLinkFile);
 
             VersionAdditionalInfo feed = new VersionAdditionalInfo();
             ObroVik.AddIns.Publish.Version version = new ObroVik.AddIns.Publish.Version(feed.Product, "16.2.0", "http://h/loader.exe", "http://h/suite.msi", "http://h/setup.exe", "http://h/pre.msi", "loader.exe", "suite.msi", "/out/suite.zip", template);

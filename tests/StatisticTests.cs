@@ -133,6 +133,27 @@ namespace Tests
             Assert.Empty(reset.Addins);
         }
 
+        public class Holder
+        {
+            public SerializableDictionary<string, int> Items { get; set; }
+            public string After { get; set; }
+            public Holder Next { get; set; }
+        }
+
+        [Fact]
+        public void ADictionaryMemberReadsBackWithTheMembersAfterItAndCallbacksPassNullMembers()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "holder.xml");
+            Holder holder = new Holder { Items = new SerializableDictionary<string, int> { { "mtw", 2 } }, After = "kept" };
+            ReadWriteSerializeHelper.SaveToFile(path, true, holder);
+
+            Holder back = (Holder)ReadWriteSerializeHelper.GetFromFile(path, typeof(Holder));
+            ReadWriteSerializeHelper.CheckForDeserializationCallbacks(back);
+
+            Assert.Equal(2, back.Items["mtw"]);
+            Assert.Equal("kept", back.After);
+        }
+
         [Fact]
         public void ReadingAToolWithoutStatisticsAddsADefaultEntry()
         {

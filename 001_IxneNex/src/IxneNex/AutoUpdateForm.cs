@@ -535,8 +535,8 @@ namespace IxneNex
 
             this.labelNetFrameworkRequired.Text = string.Format(IxneNex.Localization.messages.NetFrameworkRequired, string.Empty, string.Empty);
             this.buttonRetry.DialogResult = DialogResult.Retry;
-            this.buttonDownload.Text = IxneNex.Localization.ui.buttonRetryNetRequired;
-            this.buttonDownload.TabIndex = 1;
+            this.buttonRetry.Text = IxneNex.Localization.ui.buttonRetryNetRequired;
+            this.buttonRetry.TabIndex = 1;
         }
 
 
@@ -953,6 +953,14 @@ namespace IxneNex
             catch (Exception ex)
             {
                 Trace.WriteLine("@@@  onPrerequisiteMsiDownloadFileCompleted exception = " + ex.Message);
+                if (e.Error != null)
+                {
+                    Application.Exit();
+                }
+                if (e.Cancelled || e.Error != null)
+                {
+                    return;
+                }
             }
             finally
             {
@@ -1024,6 +1032,14 @@ namespace IxneNex
             catch (Exception ex)
             {
                 Trace.WriteLine("@@@  onPrerequisiteExeDownloadFileCompleted exception = " + ex.Message);
+                if (e.Error != null)
+                {
+                    Application.Exit();
+                }
+                if (e.Cancelled || e.Error != null)
+                {
+                    return;
+                }
             }
             finally
             {
@@ -1100,6 +1116,14 @@ namespace IxneNex
             {
                 Log.Add("  onMsiDownloadFileCompleted exception = " + ex.Message);
                 Trace.WriteLine( "@@@  onMsiDownloadFileCompleted exception = " + ex.Message);    
+                if (e.Error != null)
+                {
+                    Application.Exit();
+                }
+                if (e.Cancelled || e.Error != null)
+                {
+                    return;
+                }
             }
             finally
             {

@@ -31,10 +31,10 @@ namespace IxneNex
             // Counts newline characters, so an entry whose text holds line breaks counts as
             // several lines.
             var lineCount = log.ToString().Split(new char[] { '\n' }).Length - 1;
-            if (lineCount > MaxRecords)
+            while (lineCount-- > MaxRecords)
             {
-                // Drops just the first line plus its '\n' (the +1) on each call. At 101 lines, one
-                // line goes and 100 remain.
+                // Drops the first line plus its '\n' (the +1) until MaxRecords lines remain, so an
+                // entry of several lines pushes out as many old ones.
                 log.Remove(0, log.ToString().Split(new char[] { '\n' })
                     .FirstOrDefault().Length + 1);
             }

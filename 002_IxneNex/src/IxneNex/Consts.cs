@@ -36,9 +36,9 @@ namespace IxneNex
         public const string MessageFr = "Microsoft Excel est ouvert.\n\nVeuillez fermer Excel afin que la mise à jour puissse continuer.";
 
         public const string CheckBoxDe = "Close automatically";
-        public const string CheckBoxFr = "Close automatically";
+        public const string CheckBoxFr = "Fermer automatiquement";
         public const string CheckBoxNl = "Sluit automatisch af";
-        public const string CheckBoxEn = "Fermer automatiquement";
+        public const string CheckBoxEn = "Close automatically";
 
         /// <summary>
         /// Button and checkbox captions are kept per language even where the text is the same, so

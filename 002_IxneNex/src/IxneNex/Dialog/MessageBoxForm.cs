@@ -775,7 +775,7 @@ namespace IxneNex.Dialog
                 return "OK";           // nl-NL, Dutch (Netherlands)
 
             if (cultureInfo.LCID == 1031                                    // de-DE, German (Germany)
-                || (cultureInfo.Parent != null && cultureInfo.Parent.LCID == 19)) // de, German
+                || (cultureInfo.Parent != null && cultureInfo.Parent.LCID == 7)) // de, German
                 return "OK";
 
             if (cultureInfo.LCID == 1036                                    // fr-FR, French (France)
@@ -793,7 +793,7 @@ namespace IxneNex.Dialog
                 return "Annuleer";     // nl-NL, Dutch (Netherlands)
 
             if (cultureInfo.LCID == 1031                                    // de-DE, German (Germany)
-                || (cultureInfo.Parent != null && cultureInfo.Parent.LCID == 19)) // de, German
+                || (cultureInfo.Parent != null && cultureInfo.Parent.LCID == 7)) // de, German
                 return "Cancel";
 
             if (cultureInfo.LCID == 1036                                    // fr-FR, French (France)

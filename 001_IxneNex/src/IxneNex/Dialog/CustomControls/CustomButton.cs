@@ -275,7 +275,7 @@ namespace IxneNex.Dialog.CustomControls
             }
 
             // Draw image
-            if (highlited)
+            if (highlited && HighlitedImage != null)
             {
                 if (HighlitedImage != null)
                 {
@@ -361,9 +361,9 @@ namespace IxneNex.Dialog.CustomControls
 
             if (this.Focused)
             {
-                // The focus rectangle is inset 2 pixels from the clip rectangle on each side.
+                // The focus rectangle is inset 2 pixels from the button's edges on each side.
                 ControlPaint.DrawFocusRectangle(e.Graphics,
-                    new Rectangle(e.ClipRectangle.X + 2, e.ClipRectangle.Y + 2, e.ClipRectangle.Width - 4, e.ClipRectangle.Height - 4));
+                    new Rectangle(rect.X + 2, rect.Y + 2, rect.Width - 4, rect.Height - 4));
             }
         }
 

@@ -26,6 +26,11 @@ namespace ObroVik.AddIns.Common
         // Cancels the abort so the thread lives on and completion reports Cancelled.
         Thread.ResetAbort();
       }
+      finally
+      {
+        // Once DoWork is over the pool thread runs other work, which Abort must not reach.
+        this._workerThread = null;
+      }
     }
 
     public virtual void Abort()

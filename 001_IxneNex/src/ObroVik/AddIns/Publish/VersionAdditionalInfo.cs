@@ -28,9 +28,8 @@ namespace ObroVik.AddIns.Publish
 			serializerNamespaces.Add(string.Empty, string.Empty);
 
 			XmlSerializer serializer = new XmlSerializer(sender.GetType());
-			// StreamWriter creates or truncates the file, so an existing file is replaced even
-			// when overwrite is false; the Delete above only matters when overwrite is true.
-			using (TextWriter writer = new StreamWriter(filePath))
+			// Without overwrite an existing file is kept: CreateNew throws IOException.
+			using (TextWriter writer = new StreamWriter(new FileStream(filePath, overwrite ? FileMode.Create : FileMode.CreateNew)))
 			{
 				serializer.Serialize(writer, sender, serializerNamespaces);
 			}
@@ -159,7 +158,7 @@ namespace ObroVik.AddIns.Publish
             serializerNamespaces.Add(string.Empty, string.Empty);
 
             XmlSerializer serializer = new XmlSerializer(this.GetType());
-            using (TextWriter writer = new StreamWriter(filePath))
+            using (TextWriter writer = new StreamWriter(new FileStream(filePath, overwrite ? FileMode.Create : FileMode.CreateNew)))
             {
                 serializer.Serialize(writer, this, serializerNamespaces);
             }
@@ -371,9 +370,8 @@ namespace ObroVik.AddIns.Publish
             // method then blocks on Console.ReadLine, so it needs an interactive console.
             UserLinkMessage 		= string.Format("Ultimate Suite {0} is now available.", version);
             UserNoteMessage 		= string.Empty;
-            // The query string is written with &amp; entities already in it. Because the
-            // serializer escapes text again, the saved XML holds &amp;amp;.
-            UpdateLinkPage 			= string.Format(@"https://downloads.example/downloads/excel-collection.php?r1=download-update&amp;r2=xl-suite&amp;r3=check-update");
+            // The query string holds plain ampersands; the serializer writes them as &amp;.
+            UpdateLinkPage 			= string.Format(@"https://downloads.example/downloads/excel-collection.php?r1=download-update&r2=xl-suite&r3=check-update");
             UpdateLinkFile 			= string.Format(@"https://downloads.example/downloads/{0}", Path.GetFileName(zipName));
             UpdateWhenOkClicked 	= false;
             UseLinkPageAsDefault 	= true;

@@ -364,7 +364,7 @@ namespace ObroVik.AddIns.Templates
                 }
 
                 Stream stream = response.GetResponseStream();
-                StreamReader streamReader = new StreamReader(stream, Encoding.GetEncoding(response.CharacterSet));
+                StreamReader streamReader = new StreamReader(stream, string.IsNullOrEmpty(response.CharacterSet) ? Encoding.UTF8 : Encoding.GetEncoding(response.CharacterSet));
                 responseString = streamReader.ReadToEnd();
                 streamReader.Close();
                 stream.Flush();
@@ -419,12 +419,14 @@ namespace ObroVik.AddIns.Templates
             request.Proxy = GetProxy(networkfile);
             request.ContentLength = 0L;
 
-            HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-            if (response.StatusCode != HttpStatusCode.OK)
+            using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
             {
-                return null;
+                if (response.StatusCode != HttpStatusCode.OK)
+                {
+                    return null;
+                }
+                return getResponseRawString(response);
             }
-            return getResponseRawString(response);
         }
 
         /// <summary>
@@ -441,6 +443,7 @@ namespace ObroVik.AddIns.Templates
             if(settings != null && settings.IsNextCheckLaterNow())
             {
                 Logger.Log("IsNextCheckLaterNow"); 
+                return false;
             }
 
             Version currentVersion = new Version(currentProductVersion);

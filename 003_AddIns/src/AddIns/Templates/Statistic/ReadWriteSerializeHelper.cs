@@ -16,7 +16,7 @@ namespace AddIns.Templates.Statistic {
             XmlSerializerNamespaces ns = new XmlSerializerNamespaces();
             ns.Add("", "");
             XmlSerializer mySerializer = new XmlSerializer(sender.GetType());
-            using (TextWriter writer = new StreamWriter(filePath)) {
+            using (TextWriter writer = new StreamWriter(new FileStream(filePath, overwrite ? FileMode.Create : FileMode.CreateNew))) {
                 mySerializer.Serialize(writer, sender, ns);
             }
         }
@@ -41,6 +41,9 @@ namespace AddIns.Templates.Statistic {
         }
 
         public static void CheckForDeserializationCallbacks(object deserializedObject) {
+            if (deserializedObject == null) {
+                return;
+            }
             if (deserializedObject is IDeserializationCallback) {
                 ((IDeserializationCallback)deserializedObject).OnDeserialization(
                     deserializedObject);

@@ -51,6 +51,8 @@ namespace AddIns.Templates.Statistic
                 reader.MoveToContent();
                 reader.ReadEndElement();
             }
+            // The dictionary's own end tag, so the members after it read from the right place.
+            reader.ReadEndElement();
         }
 
         public void WriteXml(System.Xml.XmlWriter writer)
