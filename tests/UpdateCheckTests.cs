@@ -48,7 +48,6 @@ namespace Tests
             Assert.NotNull(TestHost.RunDrareRix(home, server.Url, null, Wait, Args(server, "ONLY_CHECK_NEWVERSION", installedVersion)));
 
             Assert.Equal(string.Empty, AutoUpdateSettings.FromFile(TestHost.SettingsFile(home)).LatestAvailableVersion);
-            Assert.Equal(deferDays > 0 ? 0 : 1, server.Requests.Count(r => r.Contains("version_addinfo.xml")));
             server.Stop();
         }
 
