@@ -380,7 +380,7 @@ namespace Tests
                 Raise(form, "notifyIconCloseHost_Click");
                 Assert.True(TestHost.PumpUntil(() => form.Visible));
 
-                Raise(form, "menuItem1_Click");
+                Raise(form, "menuItemExit_Click");
                 Assert.True(form.IsDisposed);
             });
             server.Stop();

@@ -581,7 +581,7 @@ namespace IxneNex
             this.btnUpdateProcessCompleteOk.Size = new System.Drawing.Size(79, 24);
             this.btnUpdateProcessCompleteOk.TabIndex = 2;
             this.btnUpdateProcessCompleteOk.Text = "OK ##";
-            this.btnUpdateProcessCompleteOk.Click += new System.EventHandler(this.simpleButton2_Click);
+            this.btnUpdateProcessCompleteOk.Click += new System.EventHandler(this.btnUpdateProcessCompleteOk_Click);
             // 
             // tabNetFrameworkRequired
             // 
@@ -764,9 +764,9 @@ namespace IxneNex
             // 
             this.cmsCancelWaiting.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.miCancelWaiting});
-            this.cmsCancelWaiting.Name = "contextMenuStrip1";
+            this.cmsCancelWaiting.Name = "cmsCancelWaiting";
             this.cmsCancelWaiting.Size = new System.Drawing.Size(111, 26);
-            this.cmsCancelWaiting.Opening += new System.ComponentModel.CancelEventHandler(this.contextMenuStrip1_Opening);
+            this.cmsCancelWaiting.Opening += new System.ComponentModel.CancelEventHandler(this.cmsCancelWaiting_Opening);
             // 
             // miCancelWaiting
             // 
@@ -797,9 +797,9 @@ namespace IxneNex
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "AutoUpdateForm";
             this.Activated += new System.EventHandler(this.AutoUpdateForm_Activated);
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ProgressForm_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.AutoUpdateForm_FormClosing);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.AutoUpdateForm_FormClosed);
-            this.Load += new System.EventHandler(this.ProgressForm_Load);
+            this.Load += new System.EventHandler(this.AutoUpdateForm_Load);
             this.tabControl.ResumeLayout(false);
             this.tabNewVersionAvailable.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.panNewVersionAvailable)).EndInit();

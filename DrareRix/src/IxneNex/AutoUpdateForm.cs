@@ -65,7 +65,7 @@ namespace IxneNex
             notifyIconContextMenu.MenuItems.AddRange(new MenuItem[] { this.menuItemExit });
             this.menuItemExit.Index = 0;
             this.menuItemExit.Text = IxneNex.Localization.ui.notifyIconExit;
-            this.menuItemExit.Click += new EventHandler(this.menuItem1_Click);
+            this.menuItemExit.Click += new EventHandler(this.menuItemExit_Click);
             this.notifyIcon.ContextMenu = notifyIconContextMenu;
 
             StartPipeClient();
@@ -237,7 +237,7 @@ namespace IxneNex
 
         #endregion PIPE
 
-        private void menuItem1_Click(Object sender, System.EventArgs e)
+        private void menuItemExit_Click(Object sender, System.EventArgs e)
         {
             this.DialogResult = DialogResult.Abort;
             this.Close();
@@ -444,9 +444,9 @@ namespace IxneNex
 
         #endregion Download
        
-        private void ProgressForm_Load(object sender, EventArgs e)
+        private void AutoUpdateForm_Load(object sender, EventArgs e)
         {
-            Trace.WriteLine("@@@ ProgressForm_Load");
+            Trace.WriteLine("@@@ AutoUpdateForm_Load");
         }
 
         public bool allowshowdisplay;
@@ -796,7 +796,7 @@ namespace IxneNex
             DownloadPrerequisiteMsi();
         }
 
-        private void ProgressForm_FormClosing(object sender, FormClosingEventArgs e)
+        private void AutoUpdateForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             bool closeByUser = DialogResult == DialogResult.Abort;
             Trace.WriteLine( string.Format("@@@ User close CloseReason={0} ConnectedToAddin={1} DialogResult={2} SelectedTab={3}" ,
@@ -1254,7 +1254,7 @@ namespace IxneNex
             }
         }
 
-        private void contextMenuStrip1_Opening(object sender, CancelEventArgs e)
+        private void cmsCancelWaiting_Opening(object sender, CancelEventArgs e)
         {
 
         }
@@ -1282,7 +1282,7 @@ namespace IxneNex
             this.ShowForm();
         }
 
-        private void simpleButton2_Click(object sender, EventArgs e)
+        private void btnUpdateProcessCompleteOk_Click(object sender, EventArgs e)
         {
             this.DialogResult = DialogResult.OK;
             this.Close();

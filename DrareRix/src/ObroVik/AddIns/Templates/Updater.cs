@@ -129,8 +129,8 @@ namespace ObroVik.AddIns.Templates
         /// <returns>Версия сборки</returns>
         public static Version getCurrentVersion()
         {
-            Assembly ass = new StackFrame(2, false).GetMethod().DeclaringType.Assembly;
-            Version ver = new Version(ass.GetName().Version.ToString());
+            Assembly assembly = new StackFrame(2, false).GetMethod().DeclaringType.Assembly;
+            Version ver = new Version(assembly.GetName().Version.ToString());
             if (ver.Major > 2000)
             {
                 ver = new Version(string.Format("{0}.{1}.{2}", ver.Major - 2000, ver.Minor, ver.Build));
@@ -140,9 +140,9 @@ namespace ObroVik.AddIns.Templates
         }
 
 
-        public static Version getVersion(Assembly ass )
+        public static Version getVersion(Assembly assembly)
         {
-            Version ver = new Version(ass.GetName().Version.ToString());
+            Version ver = new Version(assembly.GetName().Version.ToString());
             if (ver.Major > 2000)
             {
                 ver = new Version(string.Format("{0}.{1}.{2}", ver.Major - 2000, ver.Minor, ver.Build));
