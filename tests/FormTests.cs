@@ -101,7 +101,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J3_RemindMeLaterAndSkipThisVersionSaveTheSettingsAndHideToTheTray()
+        public void RemindMeLaterAndSkipThisVersionSaveTheSettingsAndHideToTheTray()
         {
             string folder;
             Stubs.UpdateServer server = TestHost.StartUpdateServer(out folder);
@@ -127,7 +127,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J4_DownloadRunsTheSetupsThenInstallsOnceExcelIsClosedAndReopensIt()
+        public void DownloadRunsTheSetupsThenInstallsOnceExcelIsClosedAndReopensIt()
         {
             string folder;
             Stubs.UpdateServer server = TestHost.StartUpdateServer(out folder);
@@ -165,7 +165,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J4_CancelAsksYesOrNoWithNoAsTheDefault()
+        public void CancelAsksYesOrNoWithNoAsTheDefault()
         {
             TestHost.OnUiThread(() =>
             {
@@ -310,7 +310,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J7_TheAddinIsAnsweredAndCloseDownloaderClosesTheOffer()
+        public void TheAddinIsAnsweredAndCloseDownloaderClosesTheOffer()
         {
             string folder;
             Stubs.UpdateServer server = TestHost.StartUpdateServer(out folder);
@@ -365,7 +365,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J8_ClickingTheTrayIconShowsTheWindowAndExitClosesIt()
+        public void ClickingTheTrayIconShowsTheWindowAndExitClosesIt()
         {
             string folder;
             Stubs.UpdateServer server = TestHost.StartUpdateServer(out folder);
@@ -405,7 +405,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J14_MessageBoxShowReturnsThePressedButtonsResult()
+        public void MessageBoxShowReturnsThePressedButtonsResult()
         {
             TestHost.OnUiThread(() =>
             {

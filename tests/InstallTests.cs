@@ -26,7 +26,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J5_DownloadInstallFetchesTheFilesInstallsAndEnds()
+        public void DownloadInstallFetchesTheFilesInstallsAndEnds()
         {
             string folder;
             Stubs.UpdateServer server = TestHost.StartUpdateServer(out folder);
@@ -69,7 +69,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J6_InstallRunsMsiexecAtOnceWithoutExcelAndEnds()
+        public void InstallRunsMsiexecAtOnceWithoutExcelAndEnds()
         {
             string home = TestHost.NewFolder();
             string log = Path.Combine(home, "msiexec.log");

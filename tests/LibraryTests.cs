@@ -16,7 +16,7 @@ namespace Tests
     public class LibraryTests
     {
         [Fact]
-        public void J10_UpdaterCopiesDrareRixToTheTempFolderAndTheCopyChecksTheFeed()
+        public void UpdaterCopiesDrareRixToTheTempFolderAndTheCopyChecksTheFeed()
         {
             string folder;
             Stubs.UpdateServer server = TestHost.StartUpdateServer(out folder);
@@ -48,7 +48,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J12_ATemplateMessageBuildsTheVersionAndTheFeedReadsBackWithItsParents()
+        public void ATemplateMessageBuildsTheVersionAndTheFeedReadsBackWithItsParents()
         {
             Templates templates = new Templates();
             templates.FillTemplates();
@@ -131,7 +131,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J13_LoggerReachesTheRegisteredHandlersAndPrintsToTheConsole()
+        public void LoggerReachesTheRegisteredHandlersAndPrintsToTheConsole()
         {
             Recorder recorder = new Recorder();
             TextWriter output = Console.Out;

@@ -13,7 +13,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J15_CountersAreKeptInTheTempFileAndReadBack()
+        public void CountersAreKeptInTheTempFileAndReadBack()
         {
             Statistic.GetInstance(Addin.MergeTableWizard, "16.1.1", true);
             Statistic.StartIncrease(Addin.MergeTableWizard);
@@ -35,7 +35,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J16_UninstallReadsTheAddinsFileAndBuildsTheSurveyUrl()
+        public void UninstallReadsTheAddinsFileAndBuildsTheSurveyUrl()
         {
             Statistic.GetInstance(Addin.MergeTableWizard, "16.1.1", true);
             Statistic.StartIncrease(Addin.MergeTableWizard);

@@ -16,7 +16,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J1_OnlyCheckRecordsTheNewestReleasedVersionInTheSettings()
+        public void OnlyCheckRecordsTheNewestReleasedVersionInTheSettings()
         {
             string folder;
             Stubs.UpdateServer server = TestHost.StartUpdateServer(out folder);
@@ -52,7 +52,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J2_TheOfferOpensAndDefersTheNextCheckWhichThenDoesNotAskTheFeed()
+        public void TheOfferOpensAndDefersTheNextCheckWhichThenDoesNotAskTheFeed()
         {
             string folder;
             Stubs.UpdateServer server = TestHost.StartUpdateServer(out folder);
@@ -77,7 +77,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J9_WithoutAConnectionDrareRixEndsAtOnceAndTouchesNothing()
+        public void WithoutAConnectionDrareRixEndsAtOnceAndTouchesNothing()
         {
             string home = TestHost.NewFolder();
 
@@ -91,7 +91,7 @@ namespace Tests
         [InlineData("BOGUS xlSuite", "DownloaderOperation")]
         [InlineData("ONLY_CHECK_NEWVERSION NoSuchProduct en-US 16.1.1", "DownloaderOperation")]
         [InlineData("ONLY_CHECK_NEWVERSION xlSuite en-US", "CheckForUpdates")]
-        public void J9_ABadOperationProductOrMissingArgumentEndsWithoutWork(string args, string stepNotReached)
+        public void ABadOperationProductOrMissingArgumentEndsWithoutWork(string args, string stepNotReached)
         {
             string folder;
             Stubs.UpdateServer server = TestHost.StartUpdateServer(out folder);
@@ -108,7 +108,7 @@ namespace Tests
         [Theory]
         [InlineData(true, "16.2.0")]
         [InlineData(false, "16.3.0")]
-        public void J11_CheckForUpdatesPicksTheNewestVersionAboveTheInstalledOne(bool releaseOnly, string expected)
+        public void CheckForUpdatesPicksTheNewestVersionAboveTheInstalledOne(bool releaseOnly, string expected)
         {
             string folder;
             Stubs.UpdateServer server = TestHost.StartUpdateServer(out folder);
