@@ -269,7 +269,7 @@ namespace IxneNex.Dialog
            CloseButtonVisibility closeButton)
         {
             return Show(
-                    (IWin32Window) null,
+                    null,
                     text,
                     caption,
                     MessageBoxButtons.OK,
@@ -285,7 +285,7 @@ namespace IxneNex.Dialog
             CloseButtonVisibility closeButton)
         {
             return Show(
-                    (IWin32Window)null,
+                    null,
                     text,
                     caption,
                     buttons,
@@ -301,7 +301,7 @@ namespace IxneNex.Dialog
             CloseButtonVisibility closeButton)
         {
             return Show(
-                    (IWin32Window)null,
+                    null,
                     text,
                     caption,
                     MessageBoxButtons.OK,
@@ -318,7 +318,7 @@ namespace IxneNex.Dialog
             CloseButtonVisibility closeButton)
         {
             return Show(
-                    (IWin32Window)null,
+                    null,
                     text,
                     caption,
                     buttons,
@@ -337,7 +337,7 @@ namespace IxneNex.Dialog
             CloseButtonVisibility closeButton)
         {
             return Show(
-                    (IWin32Window)null,
+                    null,
                     text,
                     caption,
                     buttons,

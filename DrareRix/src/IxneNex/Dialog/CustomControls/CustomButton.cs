@@ -233,7 +233,7 @@ namespace IxneNex.Dialog.CustomControls
 
             // For the Default style only the base button painting is used. None of the custom
             // drawing below runs.
-            if ((Style == ButtonStyles.Default))
+            if (Style == ButtonStyles.Default)
             {
                 return;
             }
@@ -290,8 +290,8 @@ namespace IxneNex.Dialog.CustomControls
                     // 24-pixel image gives x = 38. An image larger than the button gets a negative
                     // offset and is clipped.
                     Rectangle imageRect = new Rectangle(
-                        Convert.ToInt32((rect.Width - size.Width) / 2),
-                        Convert.ToInt32((rect.Height - size.Height) / 2),
+                        (rect.Width - size.Width) / 2,
+                        (rect.Height - size.Height) / 2,
                         size.Width, size.Height);
                     
                     if (this.Enabled)
@@ -314,8 +314,8 @@ namespace IxneNex.Dialog.CustomControls
                 }
 
                 Rectangle imageRect = new Rectangle(
-                    Convert.ToInt32((rect.Width - size.Width) / 2),
-                    Convert.ToInt32((rect.Height - size.Height) / 2),
+                    (rect.Width - size.Width) / 2,
+                    (rect.Height - size.Height) / 2,
                     size.Width, size.Height);
 
                 if (this.Enabled)
